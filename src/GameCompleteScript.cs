@@ -48,11 +48,10 @@ public class GameCompleteScript : MonoBehaviour {
 
         {
       
-            // Only the stored value is reset here; the load below still uses 11, so "Level11" is
-            // requested.
             if (currentLevel_M2 == 11)
             {
                 Debug.Log("Level 10NEXTBT");
+                currentLevel_M2 = 1;
                 PlayerPrefs.SetInt("CurrentLevel_M2", 1);
             }
             Application.LoadLevel("Level" + currentLevel_M2);

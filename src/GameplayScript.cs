@@ -124,10 +124,10 @@ public class GameplayScript : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        // currentTime is never decreased in this class, so the timeout branch only fires if it
-        // starts at zero or below.
         if (isGameStarted && currentTime > 0 && !PauseMenuScript.isGamePaused)
         {
+            currentTime -= Time.deltaTime;
+            TimeText.text = ToMinuteSeconds(currentTime);
         }
         else if (isGameStarted && !isGameComplete && currentTime <= 0 && !PauseMenuScript.isGamePaused)
         {
@@ -179,9 +179,7 @@ public class GameplayScript : MonoBehaviour {
             gameCompleteCover.SetActive(true);
             Debug.Log("Call To Game Complete :::");
 
-            // Read from "totalLevels" without a mode suffix, but written below as "totalLevels"
-            // plus the mode.
-            int totalLevels = PlayerPrefs.GetInt("totalLevels", 1);
+            int totalLevels = PlayerPrefs.GetInt("totalLevels" + selectedmode, 1);
             int selectedMode = PlayerPrefs.GetInt("SelectedMode");
             int currentLevel = PlayerPrefs.GetInt("CurrentLevel", 1);
 
@@ -276,8 +274,7 @@ public class GameplayScript : MonoBehaviour {
     private void ShowDialgue2()
     {
      
-        // Hides gameOverCover, not gameCompleteCover, which stays active.
-        gameOverCover.SetActive(false);
+        gameCompleteCover.SetActive(false);
         GameCompleteDialog.SetActive(true);
         Time.timeScale = 0;
     }

@@ -11,12 +11,10 @@ namespace ChartboostSDK
 
     public static class Chartboost
     {
-        private static bool initialized;
         private static readonly HashSet<CBLocation> cached = new HashSet<CBLocation>();
 
         public static void cacheInterstitial(CBLocation location)
         {
-            initialized = true;
             cached.Add(location);
         }
 
@@ -30,7 +28,7 @@ namespace ChartboostSDK
 
         public static bool isInitialized()
         {
-            return initialized;
+            return cached.Count > 0;
         }
 
         public static bool hasInterstitial(CBLocation location)

@@ -44,7 +44,7 @@ public class GameCompleteScript : MonoBehaviour {
 
 
 
-        else if (currentLevel <= 10 && currentMode == 2)
+        else if (currentLevel_M2 <= 11 && currentMode == 2)
 
         {
       

@@ -345,7 +345,7 @@ public class JobTests
     [Fact]
     public void CompleteDialogGoesOn()
     {
-        Play("set SelectedMode 2", "set CurrentLevel_M2 10", "load Level10");
+        Play("set SelectedMode 2", "set CurrentLevel 11", "set CurrentLevel_M2 10", "load Level10");
         Play(Complete);
         Play("click NextButtonClicked");
         Assert.Equal(1, Time.timeScale);

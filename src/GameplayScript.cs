@@ -180,7 +180,6 @@ public class GameplayScript : MonoBehaviour {
             Debug.Log("Call To Game Complete :::");
 
             int totalLevels = PlayerPrefs.GetInt("totalLevels" + selectedmode, 1);
-            int selectedMode = PlayerPrefs.GetInt("SelectedMode");
             int currentLevel = PlayerPrefs.GetInt("CurrentLevel", 1);
 
             // Marks the chosen rival's mission with 2; rival values outside 1 to 5 mark nothing.
@@ -225,7 +224,7 @@ public class GameplayScript : MonoBehaviour {
 
             // Mode 3 levels 6 and up pay a flat 500; every other case pays 1000 per level, e.g.
             // level 4 gives 4000.
-            if (currentLevel >= 6 && selectedMode == 3)
+            if (currentLevel >= 6 && selectedmode == 3)
             {
                 userCash += 500;
 
@@ -246,8 +245,6 @@ public class GameplayScript : MonoBehaviour {
             if (currentLevel == totalLevels)
             {
                 totalLevels++;
-                // Uses the field selectedmode (read in Start) as the key suffix, not the local
-                // selectedMode.
                 PlayerPrefs.SetInt("totalLevels" + selectedmode, totalLevels);
             }
             isGameComplete = true;

@@ -76,34 +76,34 @@ public class ObjectiveDialogScript : MonoBehaviour {
         }
         else
         {
-            int mymission = PlayerPrefs.GetInt("RivalCar");
+            int rival = PlayerPrefs.GetInt("RivalCar");
 
             // Moves the second key of the chosen rival's input curve to 0.5, 0.52, 0.57, 0.62 or
             // 0.8, so a higher mission number gives a faster rival.
-            if (mymission == 1)
+            if (rival == 1)
             {
                 aicar1.inputCurve.MoveKey(1, new Keyframe(1f, 0.5f));
                 
                 
             }
-            if (mymission == 2)
+            if (rival == 2)
             {
                 aicar2.inputCurve.MoveKey(1, new Keyframe(1f, 0.52f));
     
             }
-            if (mymission == 3)
+            if (rival == 3)
             {
                 aicar3.inputCurve.MoveKey(1, new Keyframe(1f, 0.57f));
                 
             }
-            if (mymission == 4)
+            if (rival == 4)
             {
                 aicar4.inputCurve.MoveKey(1, new Keyframe(1f, 0.62f));
             
 
             }
 
-            if (mymission == 5)
+            if (rival == 5)
             {
                 aicar5.inputCurve.MoveKey(1, new Keyframe(1f, 0.8f));
               

@@ -28,10 +28,10 @@ public class LevelSelectionScript : MonoBehaviour {
         PlayerPrefs.SetInt("CurrentLevel" + CurrentMode, selectedLevel + 1);
         Debug.Log("Cuurent Mode " + CurrentMode);
 
-        GameObject mygo = GameObject.Find("Locks");
+        GameObject locksParent = GameObject.Find("Locks");
         for (int i = 0; i < 10; i++)
         {
-            locks[i] = mygo.transform.GetChild(i).gameObject;
+            locks[i] = locksParent.transform.GetChild(i).gameObject;
 
 
         }
